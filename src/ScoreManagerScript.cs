@@ -216,9 +216,7 @@ public class ScoreManagerScript : MonoBehaviour {
 	/// </summary>
 	IEnumerator  incrementScore() {
 
-		// Uses <=, so the counter overshoots by one before the else branch snaps it back to the
-		// real total.
-		if(scoreCounter <= totalScore) {	//if score< total score the increment it
+		if(scoreCounter < totalScore) {	//if score< total score the increment it
 
 			scoreCounter ++;
 			scoreTextMesh.text = string.Empty + scoreCounter;

@@ -31,6 +31,7 @@ public class TouchManager : MonoBehaviour {
 			if(!isFirstTimeClicked) {
 				isFirstTimeClicked = true;
 				touchManagerInstruction.SetActive(false);
+				ScoreManagerScript.instance.setDifference(GameObject.Find("Top").transform.position.y, GameObject.Find("Bottom").transform.position.y);	//set the score lines
 			}
 
 			Missilelaunched = true;

@@ -1,0 +1,43 @@
+// STAND-IN: a small working replacement of the iTween plug-in, with only the calls the game makes.
+// A tween is a component on its target that moves it in a straight line over scaled seconds.
+using UnityEngine;
+
+public class iTween : MonoBehaviour {
+
+	static System.Collections.Generic.HashSet<iTween> running = new System.Collections.Generic.HashSet<iTween>();
+
+	Vector3 from;	//where the target stood when the tween began
+	Vector3 to;
+	float seconds;
+	float elapsed;
+
+	public static void MoveTo (GameObject target, Vector3 position, float time) {	//replaces the tween the target has
+		iTween tween = target.GetComponent<iTween>() ?? target.AddComponent<iTween>();
+		tween.from = target.transform.position;
+		tween.to = position;
+		tween.seconds = time;
+		tween.elapsed = 0;
+		running.Add(tween);
+	}
+
+	public static void MoveAdd (GameObject target, Vector3 amount, float time) {
+		MoveTo(target, target.transform.position + amount, time);
+	}
+
+	public static void Stop () {	//ends every tween where it stands
+		running.Clear();
+	}
+
+	void Update () {
+		if(!running.Contains(this)) {
+			return;
+		}
+		elapsed += Time.deltaTime;
+		if(elapsed >= seconds) {
+			transform.position = to;
+			running.Remove(this);
+		} else {
+			transform.position = from + (to - from) * (elapsed / seconds);
+		}
+	}
+}
