@@ -75,9 +75,9 @@ public static class Scene {
 		ui.tracksetterPrefeb = trackSetter;
 		ui.isHighScore = Make("HighScoreBadge", gameOver, 0, 3, 0, false);
 		ui.soundOnSprite = Make("SoundOn", mainMenu, -2, -4, 0);
-		ui.soundOffSprite = Make("SoundOff", mainMenu, -2, -4, 0);
+		ui.soundOffSprite = Make("SoundOff", mainMenu, -2, -4, 0, false);
 		ui.animationOnSprite = Make("AnimationOn", mainMenu, 0, -4, 0);
-		ui.animaitionOffSprite = Make("AnimationOff", mainMenu, 0, -4, 0);
+		ui.animaitionOffSprite = Make("AnimationOff", mainMenu, 0, -4, 0, false);
 		ui.instructionOnSprite = Make("InstructionOn", mainMenu, 2, -4, 0);
 		ui.instructionOffSprite = Make("InstructionOff", mainMenu, 2, -4, 0, false);
 		ui.arrowScriptRef = plane;

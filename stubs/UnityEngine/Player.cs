@@ -167,10 +167,10 @@ namespace UnityEngine {
 			if(target.activeInHierarchy) {
 				Disable(target);
 			}
+			target.destroyed = true;
 			foreach(Transform child in target.transform) {
 				DestroyNow(child.gameObject);
 			}
-			target.destroyed = true;
 			target.transform.parent = null;
 			objects.Remove(target);
 			invokes.RemoveAll(t => t.owner.gameObject == target);
