@@ -26,7 +26,7 @@ public static class Scene {
 		GameObject mainMenu = Make("MainMenu", null, 0, 0, 0);
 		GameObject gamePlay = Make("GamePlay", null, 0, 0, 0, false);
 		GameObject pause = Make("Pause", null, 0, 0, -3, false);
-		pause.AddComponent<PauseScript>();
+		Make("PauseLogo", pause, 0, 0, 0).AddComponent<PauseScript>();	//it places itself
 		GameObject gameOver = Make("GameOver", null, 0, 0, -6, false);
 		BoxCollider2D gameOverBlock = gameOver.AddComponent<BoxCollider2D>();	//in front of the touch area
 		gameOverBlock.size = new Vector2(9, 16);

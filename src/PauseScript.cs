@@ -8,11 +8,11 @@ using UnityEngine;
 public class PauseScript : MonoBehaviour {
 
 	/// <summary>
-	/// Stays zero until Start, so if OnEnable runs before Start the logo tweens toward the origin.
+	/// Set in Awake, which runs before the first OnEnable.
 	/// </summary>
 	Vector3 initialPosition = Vector3.zero;	//we donot know screen size in advance so cannot hardcode our value, so initial values should be zero
-	//on start, we know the screen size so we can calculate the positional values
-	void Start () {
+	//on awake, we know the screen size so we can calculate the positional values
+	void Awake () {
 
 		// Rests 15% of the screen height below the top edge, e.g. 1920 px high gives screen y 1632
 		// converted to world units.
@@ -33,7 +33,7 @@ public class PauseScript : MonoBehaviour {
 	void OnDisable() {
 
 		//stop the tween so that its not looping
-		iTween.Stop();
+		iTween.Stop(this.gameObject);
 	}
 
 	void Update () {

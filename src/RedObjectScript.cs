@@ -59,12 +59,11 @@ public class RedObjectScript : MonoBehaviour {
 		// only for a camera centered at x 0.
 		float  screenWidth = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0)).x;	//according to the display size calculate the width and the height
 		float  screenHeight = Camera.main.ScreenToWorldPoint(new Vector3(0,Screen.height,0)).y;
-		Vector3 tempVector = Vector3.zero;	//a temp variable which will store the proper posibion coordinates
+		Vector3 tempVector = transform.position;	//a temp variable which will store the proper posibion coordinates
 		
 		if(transform.position.x > screenWidth) {	//if the position exceeds screen => assign the screen width as it should
 			
-			// Only the axis that is out of bounds is set; the other stays 0, so the object is
-			// pulled toward the center on that axis.
+			// Only the axis that is out of bounds is changed; the other axis and z are kept.
 			tempVector.x  = screenWidth;
 		}
 		else if(transform.position.x < (screenWidth * -1)) {
@@ -81,8 +80,7 @@ public class RedObjectScript : MonoBehaviour {
 			tempVector.y = (screenHeight * -1);;
 		}
 
-		// Treats zero as in bounds, so an object clamped to exactly the origin is not caught.
-		if(tempVector != Vector3.zero) {	//iftemp vector is not zero then the object is coming out of the boundry
+		if(tempVector != transform.position) {	//iftemp vector is not the position then the object is coming out of the boundry
 
 			Debug.Log("position was not proper");
 

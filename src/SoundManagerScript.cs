@@ -102,14 +102,17 @@ public class SoundManagerScript : MonoBehaviour {
 	/// <summary>
 	/// This function sets the sound value from clicking teh speaker icon
 	/// 
-	/// If settting as on , plays the game play music
+	/// If settting as on , plays the music of the screen shown
 	/// else stops playing sound
 	/// </summary>
 	public void setSoundValue(bool value) {
-		// Turning sound on always switches to gameplay music, even on the menu.
 		if(value) {
 			isSoundOn = true;
-			playGamePlayMusic();
+			if(UIMAnagerScript.instance.MainMenu.activeSelf) {	//menu music on the main menu, else game play music
+				playMainMenuSound();
+			} else {
+				playGamePlayMusic();
+			}
 		} else {
 			isSoundOn = false;
 			// Stops only the two music tracks; short effects already playing run to the end.

@@ -115,13 +115,13 @@ public class UIMAnagerScript : MonoBehaviour {
 		if(Application.internetReachability != NetworkReachability.NotReachable)
 		{
 			// Ad counter cycles 1..4: an interstitial shows on the 2nd and 4th game over, then it
-			// resets. While offline the counter still rises, so at 5 or more it is never reset
-			// again.
+			// resets. While offline the counter still rises, so past 4 the next online game over
+			// shows one and resets it.
 			if(AdCount ==2)
 			{
 				GoogleMobileAdsDemoScript.instance.ShowInterstitial();
 			}
-			else if(AdCount == 4)
+			else if(AdCount >= 4)
 			{
 				AdCount=0;
 				GoogleMobileAdsDemoScript.instance.ShowInterstitial();
@@ -158,6 +158,7 @@ public class UIMAnagerScript : MonoBehaviour {
 
 	public void resumeGame()
 	{
+		CancelInvoke("setTimeScaleZero");	//a pause under 0.6 s ago must not freeze time after this
 		Time.timeScale =1;
 		// Slides the pause panel back up by the same 7 units it came down.
 		iTween.MoveAdd(Pause,new Vector3(0,7,0),0.5f);
@@ -270,6 +271,7 @@ public class UIMAnagerScript : MonoBehaviour {
 		GameManagerScript.instance.resetAllValues();
 		MoonScript.instace.startGame();
 		// Time is restored after reset, in case the game was paused.
+		CancelInvoke("setTimeScaleZero");
 		Time.timeScale = 1;
 	}
 

@@ -24,8 +24,8 @@ public class iTween : MonoBehaviour {
 		MoveTo(target, target.transform.position + amount, time);
 	}
 
-	public static void Stop () {	//ends every tween where it stands
-		running.Clear();
+	public static void Stop (GameObject target) {	//ends the target's tween where it stands
+		running.Remove(target.GetComponent<iTween>());
 	}
 
 	void Update () {

@@ -232,7 +232,8 @@ public class JobTests : Play {
 		Assert.True(pause.gameObject.activeSelf);
 		Wait(0.7f);
 		Assert.Equal(0, Time.timeScale);
-		Assert.Equal(5, pause.position.y, 3);	//slid in
+		Assert.Equal(0, pause.position.y, 3);	//slid in
+		Assert.InRange(Find("PauseLogo").transform.position.y, 5.6f, 8);	//sliding down to its place near the top
 		Vector3 moon = Find("Moon").transform.position;
 		Wait(1);
 		Assert.Equal(moon, Find("Moon").transform.position);
@@ -241,8 +242,14 @@ public class JobTests : Play {
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(7, Animation("Moon"));
 		Wait(0.6f);
-		Assert.Equal(12, pause.position.y, 3);	//slid away
+		Assert.Equal(7, pause.position.y, 3);	//slid away
 		Assert.NotEqual(moon, Find("Moon").transform.position);
+
+		Button("pauseGame");
+		Wait(0.3f);
+		Button("resumeGame");	//before time freezes
+		Wait(0.5f);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -271,6 +278,12 @@ public class JobTests : Play {
 		Assert.False(Find("GameOver").activeSelf);
 		Assert.Equal("0", Text("Score"));
 		Assert.Equal(2, Animation("Moon"));
+
+		Button("pauseGame");
+		Wait(0.2f);
+		Button("replayGame");	//before time freezes
+		Wait(0.5f);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -281,7 +294,7 @@ public class JobTests : Play {
 		Assert.True(Find("SoundOff").activeSelf && !Find("SoundOn").activeSelf);
 		Button("switchSoundValue");
 		Assert.True(DataManagerScript.instance.getSoundValue());
-		Assert.True(Playing("GamePlayMusic"));
+		Assert.True(Playing("MainMenuMusic") && !Playing("GamePlayMusic"));
 		Assert.True(Find("SoundOn").activeSelf && !Find("SoundOff").activeSelf);
 	}
 

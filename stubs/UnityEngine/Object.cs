@@ -165,6 +165,10 @@ namespace UnityEngine {
 			Player.invokes.Add(new Player.Timer { owner = this, method = methodName, due = Player.time + time });
 		}
 
+		public void CancelInvoke (string methodName) {
+			Player.invokes.RemoveAll(t => t.owner == this && t.method == methodName);
+		}
+
 		public void StartCoroutine (IEnumerator routine) {	//runs at once up to its first yield
 			Player.Routine started = new Player.Routine { owner = this, body = routine };
 			Player.routines.Add(started);
