@@ -77,7 +77,7 @@ public class RedObjectScript : MonoBehaviour {
 		}
 		else if(transform.position.y < (screenHeight * -1)) {
 				
-			tempVector.y = (screenHeight * -1);;
+			tempVector.y = (screenHeight * -1);
 		}
 
 		if(tempVector != transform.position) {	//iftemp vector is not the position then the object is coming out of the boundry
