@@ -146,8 +146,8 @@ public class MoonScript : MonoBehaviour {
 		if(collidingObject.transform.CompareTag("Missile")) {
 
 			// The smoke is parented to the moon so it follows the moon until it ends by itself.
-			GameObject temp = Instantiate(SmokeParticle, new Vector3(transform.position.x , transform.position.y -1 , transform.position.z) , transform.rotation) as GameObject;
-			temp.transform.parent = transform;
+			GameObject smoke = Instantiate(SmokeParticle, new Vector3(transform.position.x , transform.position.y -1 , transform.position.z) , transform.rotation) as GameObject;
+			smoke.transform.parent = transform;
 			// Deactivating the missile lets TouchManager fire again, since it only fires while the
 			// missile is inactive.
 			collidingObject.gameObject.SetActive(false);

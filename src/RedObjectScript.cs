@@ -59,32 +59,32 @@ public class RedObjectScript : MonoBehaviour {
 		// only for a camera centered at x 0.
 		float  screenWidth = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0)).x;	//according to the display size calculate the width and the height
 		float  screenHeight = Camera.main.ScreenToWorldPoint(new Vector3(0,Screen.height,0)).y;
-		Vector3 tempVector = transform.position;	//a temp variable which will store the proper posibion coordinates
+		Vector3 properPosition = transform.position;	//will store the proper position coordinates
 		
 		if(transform.position.x > screenWidth) {	//if the position exceeds screen => assign the screen width as it should
 			
 			// Only the axis that is out of bounds is changed; the other axis and z are kept.
-			tempVector.x  = screenWidth;
+			properPosition.x  = screenWidth;
 		}
 		else if(transform.position.x < (screenWidth * -1)) {
 			
-			tempVector.x = (screenWidth * -1);
+			properPosition.x = (screenWidth * -1);
 		}
 		
 		if(transform.position.y > screenHeight) {	//if the position exceeds screen => assign the screen height as it should
 		
-			tempVector.y  = screenHeight;
+			properPosition.y  = screenHeight;
 		}
 		else if(transform.position.y < (screenHeight * -1)) {
 				
-			tempVector.y = (screenHeight * -1);
+			properPosition.y = (screenHeight * -1);
 		}
 
-		if(tempVector != transform.position) {	//iftemp vector is not the position then the object is coming out of the boundry
+		if(properPosition != transform.position) {	//if proper position is not the position then the object is coming out of the boundry
 
 			Debug.Log("position was not proper");
 
-			iTween.MoveTo(this.gameObject, tempVector, 1);
+			iTween.MoveTo(this.gameObject, properPosition, 1);
 			// Movement starts after the one-second tween, so the tween and the physics velocity
 			// never drive the object together.
 			Invoke("startMoving",1);

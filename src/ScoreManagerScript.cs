@@ -83,9 +83,9 @@ public class ScoreManagerScript : MonoBehaviour {
 	/// </summary>
 	private void setOtherLines() {
 
-		float temp = topBoundryPositionY;	//temp y pos
+		float linePositionY = topBoundryPositionY;	//y pos of each line in turn
 		for(int i=9 ;i >1;i--) {	//from uoper y to bottom y
-			temp = temp - unitOfScore;	
+			linePositionY = linePositionY - unitOfScore;	
 		}
 	}
 	/// <summary>
