@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour {
 
-	static System.Collections.Generic.HashSet<iTween> running = new System.Collections.Generic.HashSet<iTween>();
-
 	Vector3 from;	//where the target stood when the tween began
 	Vector3 to;
 	float seconds;
@@ -17,7 +15,7 @@ public class iTween : MonoBehaviour {
 		tween.to = position;
 		tween.seconds = time;
 		tween.elapsed = 0;
-		running.Add(tween);
+		tween.enabled = true;	//only an enabled tween gets its Update
 	}
 
 	public static void MoveAdd (GameObject target, Vector3 amount, float time) {
@@ -25,17 +23,17 @@ public class iTween : MonoBehaviour {
 	}
 
 	public static void Stop (GameObject target) {	//ends the target's tween where it stands
-		running.Remove(target.GetComponent<iTween>());
+		iTween tween = target.GetComponent<iTween>();
+		if(tween != null) {
+			tween.enabled = false;
+		}
 	}
 
 	void Update () {
-		if(!running.Contains(this)) {
-			return;
-		}
 		elapsed += Time.deltaTime;
 		if(elapsed >= seconds) {
 			transform.position = to;
-			running.Remove(this);
+			enabled = false;
 		} else {
 			transform.position = from + (to - from) * (elapsed / seconds);
 		}
